@@ -71,11 +71,6 @@ public abstract class Scene
 		type.GetField (field, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).SetValue (target, value);
 	}
 
-	protected static Text Field (object target, string field)
-	{
-		return (Text)target.GetType ().GetField (field).GetValue (target);
-	}
-
 	/// <summary>Twilight as she walks: sprite, animator, step sounds, body and collider.</summary>
 	protected static TwilightAnimation Twilight ()
 	{
