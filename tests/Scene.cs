@@ -107,12 +107,4 @@ public abstract class Scene
 			Set (monologue, "MayGo", twilight);
 		return monologue;
 	}
-
-	protected static FindingThingScript Finding (ExitGame exit, TwilightAnimation twilight, bool active = true)
-	{
-		var finding = Monologue<FindingThingScript> (exit, twilight, "Ничего.");
-		finding.Thing = Obj ();
-		finding.gameObject.SetActive (active);
-		return finding;
-	}
 }

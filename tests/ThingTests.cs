@@ -10,7 +10,8 @@ public class ThingTests : Scene
 	{
 		var twilight = Twilight ();
 		twilight.maygo = true;
-		var thing = Finding (Exit (), twilight);
+		var thing = Monologue<FindingThingScript> (Exit (), twilight, "Лампа.");
+		thing.Thing = Obj ();
 		Host.Frame (Step);
 		Assert.False (thing.Thing.activeSelf);
 		thing.gameObject.SendMessage ("OnTriggerEnter2D", null);
@@ -108,12 +109,12 @@ public class ThingTests : Scene
 	{
 		foreach (var oldStarted in new [] { false, true }) {
 			Host.Reset ();
-			var old = Finding (Exit (), Twilight ());
+			var old = Holder<FindingThingScript> ();
 			old.starting = oldStarted;
 			var tv = Add<TVScript> ();
 			tv.OldTrigger = old.gameObject;
-			tv.NewTrigger = Finding (Exit (), Twilight ()).gameObject;
-			tv.UsedTrigger = Finding (Exit (), Twilight ()).gameObject;
+			tv.NewTrigger = Holder<FindingThingScript> ().gameObject;
+			tv.UsedTrigger = Holder<FindingThingScript> ().gameObject;
 			var story = Holder<StoryImportantThing> ();
 			var thought = Holder<ThinkingScript> ();
 			tv.TriggerSelf = new [] { story.gameObject, Holder<FindingThingScript> ().gameObject, thought.gameObject };
@@ -135,12 +136,12 @@ public class ThingTests : Scene
 	{
 		foreach (var oldStarted in new [] { false, true }) {
 			Host.Reset ();
-			var old = Finding (Exit (), Twilight ());
+			var old = Holder<FindingThingScript> ();
 			old.starting = oldStarted;
 			var script = Add<SlediAndBedScript> ();
 			script.OldTrigger = old.gameObject;
-			script.NewTrigger = Finding (Exit (), Twilight ()).gameObject;
-			script.UsedTrigger = Finding (Exit (), Twilight ()).gameObject;
+			script.NewTrigger = Holder<FindingThingScript> ().gameObject;
+			script.UsedTrigger = Holder<FindingThingScript> ().gameObject;
 			script.TriggerSelf1 = Holder<FindingThingScript> ().gameObject;
 			script.TriggerSelf2 = Holder<FindingThingScript> ().gameObject;
 			script.TriggerSelf3 = Holder<FindingThingScript> ().gameObject;
