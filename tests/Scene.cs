@@ -65,10 +65,7 @@ public abstract class Scene
 	/// <summary>Sets an inspector field, private ones too.</summary>
 	protected static void Set (object target, string field, object value)
 	{
-		var type = target.GetType ();
-		while (type.GetField (field, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic) == null)
-			type = type.BaseType;
-		type.GetField (field, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).SetValue (target, value);
+		target.GetType ().GetField (field, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).SetValue (target, value);
 	}
 
 	/// <summary>Twilight as she walks: sprite, animator, step sounds, body and collider.</summary>
