@@ -193,16 +193,19 @@ public class ConsosScript : MonoBehaviour {
 			if (sounds) {
 				if (word.Contains ("громкость = ")) {
 					var array1 = word.ToCharArray ();
-					int a = 0;
+					int a = -1;
 					// Reads up to three trailing digits right to left: "громкость = 75" gives
-					// 7*10+5 = 75, stored as 0.75. A non-digit at the end leaves 0, and 101 to 999
-					// are rejected.
+					// 7*10+5 = 75, stored as 0.75. A non-digit at the end, a fourth digit, and 101
+					// to 999 are rejected.
 					if (Char.IsDigit (array1 [array1.Length - 1])) {
-						a +=array1 [array1.Length - 1] - '0';
+						a =array1 [array1.Length - 1] - '0';
 						if (Char.IsDigit (array1 [array1.Length - 2])) {
 							a += (array1 [array1.Length - 2] - '0') * 10;
 							if (Char.IsDigit (array1 [array1.Length - 3])) {
 								a += (array1 [array1.Length - 3] - '0') * 100;
+								if (Char.IsDigit (array1 [array1.Length - 4])) {
+									a = -1;
+								}
 							}
 
 						}
@@ -224,13 +227,16 @@ public class ConsosScript : MonoBehaviour {
 			if (music) {
 				if (word.Contains ("громкость = ")) {
 					var array1 = word.ToCharArray ();
-					int a = 0;
+					int a = -1;
 					if (Char.IsDigit (array1 [array1.Length - 1])) {
-						a +=array1 [array1.Length - 1] - '0';
+						a =array1 [array1.Length - 1] - '0';
 						if (Char.IsDigit (array1 [array1.Length - 2])) {
 							a += (array1 [array1.Length - 2] - '0') * 10;
 							if (Char.IsDigit (array1 [array1.Length - 3])) {
 								a += (array1 [array1.Length - 3] - '0') * 100;
+								if (Char.IsDigit (array1 [array1.Length - 4])) {
+									a = -1;
+								}
 							}
 
 						}

@@ -319,7 +319,7 @@ public class Ressurection : MonoBehaviour
         // regardless.
         if (!Exiting.quiting)
         {
-            if (Table.activeSelf && Input.GetKeyDown(KeyCode.E))
+            if (Table.activeSelf && OldSong.activeSelf && Input.GetKeyDown(KeyCode.E))
             {
                 trying = true;
             }

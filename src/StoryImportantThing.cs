@@ -42,8 +42,8 @@ public class StoryImportantThing : MonologueClass
     {
         finished = true;
         OriginalThing.SetActive(false);
-        // FileMode.Open requires the file to exist already.
-        System.IO.FileStream fileStream = new System.IO.FileStream(way, System.IO.FileMode.Open);
+        // OpenOrCreate, as a game continued before any new game has no file at way yet.
+        System.IO.FileStream fileStream = new System.IO.FileStream(way, System.IO.FileMode.OpenOrCreate);
         if (fileStream.Length != 0)
         {
             byte[] readBytes = new byte[fileStream.Length];
@@ -51,9 +51,9 @@ public class StoryImportantThing : MonologueClass
             // After reading, the stream sits at the end, so the write below appends.
             OldInfo = System.Text.Encoding.Default.GetString(readBytes);
         }
-        // Skips the write when number already appears as a substring, so a number is not stored
-        // twice.
-        if (!OldInfo.Contains(number.ToString()))
+        // Skips the write when number is already one of the saved numbers, so a number is not
+        // stored twice.
+        if (Array.IndexOf(OldInfo.Split(' '), number.ToString()) < 0)
         {
             byte[] writingbytes1 = new byte[fileStream.Length]; writingbytes1 = System.Text.Encoding.UTF8.GetBytes(number + " ");
             fileStream.Write(writingbytes1, 0, writingbytes1.Length);
@@ -106,8 +106,7 @@ public class StoryImportantThing : MonologueClass
                     MayGo.maygo = true;
                     Menu.SetActive(false);
                     placetext.enabled = false;
-                    // Short delay before the prompt so the key that ended the text does not answer
-                    // it at once.
+                    // SetNo waits for this timer to run out before noseted is set.
                     timer = 0.1f;
                     trying = true;
                     starting = false;

@@ -73,9 +73,9 @@ public class TVScript : MonoBehaviour
             // OldTrigger is turned off whichever branch ran.
             OldTrigger.SetActive(false);
         }
-        else if (OldTrigger.GetComponent<FindingThingScript>())
+        else if (OldTrigger.GetComponent<FindingThingScript>() || OldTrigger.GetComponent<ThinkingScript>())
         {
-            if (OldTrigger.GetComponent<FindingThingScript>().starting)
+            if (OldTrigger.GetComponent<FindingThingScript>() ? OldTrigger.GetComponent<FindingThingScript>().starting : OldTrigger.GetComponent<ThinkingScript>().starting)
             {
                 if (UsedTrigger.GetComponent<FindingThingScript>())
                 {

@@ -31,7 +31,7 @@ public class ThingTests : Scene
 	[Fact]
 	public void AStoryItemIsKeptOnceOrDeclined ()
 	{
-		var way = Path.GetTempFileName ();
+		var way = Path.Combine (Path.GetTempPath (), Path.GetRandomFileName ());
 		var exit = Exit ();
 		var twilight = Twilight ();
 		StoryImportantThing Answer (string number, KeyCode answer)
@@ -52,16 +52,16 @@ public class ThingTests : Scene
 			Frames (0.2f);
 			return story;
 		}
-		var first = Answer ("1", KeyCode.Return);
+		var first = Answer ("12", KeyCode.Return);
 		Assert.True (first.finished && twilight.maygo);
 		Assert.False (first.gameObject.activeSelf || first.OriginalThing.activeSelf || first.Ask.activeSelf || exit.needcursor);
-		Answer ("2", KeyCode.Return);
 		Answer ("1", KeyCode.Return);
-		Assert.Equal ("1 2 ", File.ReadAllText (way));
+		Answer ("12", KeyCode.Return);
+		Assert.Equal ("12 1 ", File.ReadAllText (way));
 		var declined = Answer ("3", KeyCode.Escape);
 		Assert.True (declined.noseted && twilight.maygo);
 		Assert.False (declined.finished || declined.Ask.activeSelf || exit.quiting);
-		Assert.Equal ("1 2 ", File.ReadAllText (way));
+		Assert.Equal ("12 1 ", File.ReadAllText (way));
 	}
 
 	[Fact]
@@ -109,8 +109,9 @@ public class ThingTests : Scene
 	{
 		foreach (var oldStarted in new [] { false, true }) {
 			Host.Reset ();
-			var old = Holder<FindingThingScript> ();
-			old.starting = oldStarted;
+			// A started old trigger here is a thought, a fresh one an item to find.
+			var old = oldStarted ? (MonoBehaviour) Holder<ThinkingScript> () : Holder<FindingThingScript> ();
+			Set (old, "starting", oldStarted);
 			var tv = Add<TVScript> ();
 			tv.OldTrigger = old.gameObject;
 			tv.NewTrigger = Holder<FindingThingScript> ().gameObject;
