@@ -63,22 +63,21 @@ public class ConsosScript : MonoBehaviour {
 				if (timer2 > 0) {
 					Consos.text = "Нажмите на клавишу, которая будет отвечать за поворот луча фонарика вверх\n";
 					timer2 -= Time.deltaTime;
-					SomeKeyCode = 0;
+					SomeKeyCode = KeyCode.None;
 				} else {
 
 					// Every KeyCode is polled; if several go down in the same frame, the last one
 					// in enum order wins.
-					foreach(KeyCode kcode in  System.Enum.GetValues(typeof(KeyCode)))
+					foreach(KeyCode kcode in Enum.GetValues(typeof(KeyCode)))
 					{
 						if (Input.GetKeyDown(kcode)){
 							SomeKeyCode = kcode;
 						}
 					}
-					if (SomeKeyCode != 0) {
-						// Movement, action, Escape, Return, Space, F, the arrow keys (273 to 276)
-						// and the key already bound to the other flashlight direction are refused
-						// as bindings.
-						if (SomeKeyCode == KeyCode.W || SomeKeyCode == KeyCode.Escape || SomeKeyCode == KeyCode.S || SomeKeyCode == KeyCode.A || SomeKeyCode == KeyCode.D  || (int)SomeKeyCode == 274 || (int)SomeKeyCode == 276 || (int)SomeKeyCode == 275 || (int)SomeKeyCode == 273 || SomeKeyCode == KeyCode.F || SomeKeyCode == KeyCode.Return || SomeKeyCode == KeyCode.Space || SomeKeyCode == KeyCode.E || (int)SomeKeyCode == PlayerPrefs.GetInt ("FonarKeyDown")) {
+					if (SomeKeyCode != KeyCode.None) {
+						// Movement, action, Escape, Return, Space, F, the arrow keys and the key
+						// already bound to the other flashlight direction are refused as bindings.
+						if (SomeKeyCode == KeyCode.W || SomeKeyCode == KeyCode.Escape || SomeKeyCode == KeyCode.S || SomeKeyCode == KeyCode.A || SomeKeyCode == KeyCode.D  || SomeKeyCode == KeyCode.DownArrow || SomeKeyCode == KeyCode.LeftArrow || SomeKeyCode == KeyCode.RightArrow || SomeKeyCode == KeyCode.UpArrow || SomeKeyCode == KeyCode.F || SomeKeyCode == KeyCode.Return || SomeKeyCode == KeyCode.Space || SomeKeyCode == KeyCode.E || (int)SomeKeyCode == PlayerPrefs.GetInt ("FonarKeyDown")) {
 							Consos.text +="Клавиша занята.\n";
 							InpF.text = string.Empty;
 							timer2 = 0.1f;
@@ -97,19 +96,19 @@ public class ConsosScript : MonoBehaviour {
 				if (timer2 > 0) {
 					Consos.text = "Нажмите на клавишу, которая будет отвечать за поворот луча фонарика вниз\n";
 					timer2 -= Time.deltaTime;
-					SomeKeyCode = 0;
+					SomeKeyCode = KeyCode.None;
 				} else {
 					
-					foreach(KeyCode kcode in  System.Enum.GetValues(typeof(KeyCode)))
+					foreach(KeyCode kcode in Enum.GetValues(typeof(KeyCode)))
 					{
 						if (Input.GetKeyDown(kcode)){
 							SomeKeyCode = kcode;
 						}
 					}
-					if (SomeKeyCode != 0) {
+					if (SomeKeyCode != KeyCode.None) {
 						// Same refusal list as for the up key, here checked against the saved up
 						// key.
-						if (SomeKeyCode == KeyCode.W || SomeKeyCode == KeyCode.Escape || SomeKeyCode == KeyCode.S || SomeKeyCode == KeyCode.A || SomeKeyCode == KeyCode.D || (int)SomeKeyCode == 274 || (int)SomeKeyCode == 276 || (int)SomeKeyCode == 275 || (int)SomeKeyCode == 273 || SomeKeyCode == KeyCode.F || SomeKeyCode == KeyCode.Return || SomeKeyCode == KeyCode.Space || SomeKeyCode == KeyCode.E || (int)SomeKeyCode == PlayerPrefs.GetInt ("FonarKeyUp")) {
+						if (SomeKeyCode == KeyCode.W || SomeKeyCode == KeyCode.Escape || SomeKeyCode == KeyCode.S || SomeKeyCode == KeyCode.A || SomeKeyCode == KeyCode.D || SomeKeyCode == KeyCode.DownArrow || SomeKeyCode == KeyCode.LeftArrow || SomeKeyCode == KeyCode.RightArrow || SomeKeyCode == KeyCode.UpArrow || SomeKeyCode == KeyCode.F || SomeKeyCode == KeyCode.Return || SomeKeyCode == KeyCode.Space || SomeKeyCode == KeyCode.E || (int)SomeKeyCode == PlayerPrefs.GetInt ("FonarKeyUp")) {
 							Consos.text +="Клавиша занята.\n";
 							InpF.text = string.Empty;
 							timer2 = 0.1f;
@@ -192,26 +191,25 @@ public class ConsosScript : MonoBehaviour {
 
 			if (sounds) {
 				if (word.Contains ("громкость = ")) {
-					var array1 = word.ToCharArray ();
-					int a = -1;
+					int volume = -1;
 					// Reads up to three trailing digits right to left: "громкость = 75" gives
 					// 7*10+5 = 75, stored as 0.75. A non-digit at the end, a fourth digit, and 101
 					// to 999 are rejected.
-					if (Char.IsDigit (array1 [array1.Length - 1])) {
-						a =array1 [array1.Length - 1] - '0';
-						if (Char.IsDigit (array1 [array1.Length - 2])) {
-							a += (array1 [array1.Length - 2] - '0') * 10;
-							if (Char.IsDigit (array1 [array1.Length - 3])) {
-								a += (array1 [array1.Length - 3] - '0') * 100;
-								if (Char.IsDigit (array1 [array1.Length - 4])) {
-									a = -1;
+					if (Char.IsDigit (word [word.Length - 1])) {
+						volume = word [word.Length - 1] - '0';
+						if (Char.IsDigit (word [word.Length - 2])) {
+							volume += (word [word.Length - 2] - '0') * 10;
+							if (Char.IsDigit (word [word.Length - 3])) {
+								volume += (word [word.Length - 3] - '0') * 100;
+								if (Char.IsDigit (word [word.Length - 4])) {
+									volume = -1;
 								}
 							}
 
 						}
 					}
-					if (a <= 100 && a >= 0) {
-						PlayerPrefs.SetFloat ("SoundVolume", (float)a / 100);
+					if (volume <= 100 && volume >= 0) {
+						PlayerPrefs.SetFloat ("SoundVolume", (float)volume / 100);
 						Consos.text +="Звуки настроены.\n";
 					} else {
 						Consos.text +="Произошла ошибка, повторите попытку снова.\n";
@@ -226,23 +224,22 @@ public class ConsosScript : MonoBehaviour {
 			}
 			if (music) {
 				if (word.Contains ("громкость = ")) {
-					var array1 = word.ToCharArray ();
-					int a = -1;
-					if (Char.IsDigit (array1 [array1.Length - 1])) {
-						a =array1 [array1.Length - 1] - '0';
-						if (Char.IsDigit (array1 [array1.Length - 2])) {
-							a += (array1 [array1.Length - 2] - '0') * 10;
-							if (Char.IsDigit (array1 [array1.Length - 3])) {
-								a += (array1 [array1.Length - 3] - '0') * 100;
-								if (Char.IsDigit (array1 [array1.Length - 4])) {
-									a = -1;
+					int volume = -1;
+					if (Char.IsDigit (word [word.Length - 1])) {
+						volume = word [word.Length - 1] - '0';
+						if (Char.IsDigit (word [word.Length - 2])) {
+							volume += (word [word.Length - 2] - '0') * 10;
+							if (Char.IsDigit (word [word.Length - 3])) {
+								volume += (word [word.Length - 3] - '0') * 100;
+								if (Char.IsDigit (word [word.Length - 4])) {
+									volume = -1;
 								}
 							}
 
 						}
 					}
-					if (a <= 100 && a >= 0) {
-						PlayerPrefs.SetFloat ("MusicVolume", (float)a / 100);
+					if (volume <= 100 && volume >= 0) {
+						PlayerPrefs.SetFloat ("MusicVolume", (float)volume / 100);
 						Consos.text +="Музыка настроена.\n";
 					} else {
 						Consos.text +="Произошла ошибка, повторите попытку снова.\n";
@@ -285,9 +282,7 @@ public class ConsosScript : MonoBehaviour {
 				Consos.text += "Клавиши WASD -- передвижение,\n";
 				Consos.text += "Клавиша Е -- действие (если предмет подсвечивается, нажимайте Е, чтобы взаимодействовать с ним),\n";
 				if (PlayerPrefs.HasKey ("FonarKeyUp") && PlayerPrefs.HasKey ("FonarKeyDown")) {
-					int KeyUp = PlayerPrefs.GetInt ("FonarKeyUp");
-					int KeyDown = PlayerPrefs.GetInt ("FonarKeyDown");
-					Consos.text +="Клавиши " + (KeyCode)KeyUp + " и " + (KeyCode)KeyDown + " отвечают за поворот луча фонарика \n";
+					Consos.text +="Клавиши " + (KeyCode)PlayerPrefs.GetInt ("FonarKeyUp") + " и " + (KeyCode)PlayerPrefs.GetInt ("FonarKeyDown") + " отвечают за поворот луча фонарика \n";
 				} else {
 					Consos.text +="Клавиши [ и ] отвечают за поворот луча фонарика";
 				}
@@ -339,12 +334,12 @@ public class ConsosScript : MonoBehaviour {
 		if (word == "start" || word == "begin" || word == "запускай" || word == "начать" || word == "начало" || word == "стартуем" || word == "старт" || word == "инициализация" || word == "запуск" || word == "начинай") {
 				Consos.text +="Инициализация...\n";
 				Consos.text +="Стирание данных...\n";
-				FileInfo file1 = new FileInfo (waythings);
+				FileInfo file = new FileInfo (waythings);
 				PlayerPrefs.DeleteAll ();
 				PlayerPrefs.SetInt ("LevelsSave", 0);
 				Consos.text +="Создание новой точки сохранения...\n";
-				file1.Delete();
-				file1.Create().Close();
+				file.Delete();
+				file.Create().Close();
 				starting = true;
 			}
 			if (word == "твайлайт спаркл") {
