@@ -18,7 +18,7 @@ public class ChoseTheWay : MonoBehaviour
 	public Ressurection _ressurection;
 	float timer = 0;
 	int i = 0;
-	string Info = System.String.Empty;
+	string Info = string.Empty;
 
 	bool CheckThings
 	{
@@ -26,13 +26,13 @@ public class ChoseTheWay : MonoBehaviour
 		{
 			// OpenOrCreate makes an empty file at way if none exists, so Info keeps its last value
 			// (initially empty) and the check returns true.
-			FileStream file1 = new FileStream (way, FileMode.OpenOrCreate);
-			if (file1.Length != 0) {
-				byte[] array1 = new byte[file1.Length];
-				file1.Read (array1, 0, array1.Length);
-				Info = Encoding.Default.GetString (array1);
+			FileStream fileStream = new FileStream (way, FileMode.OpenOrCreate);
+			if (fileStream.Length != 0) {
+				byte[] readBytes = new byte[fileStream.Length];
+				fileStream.Read (readBytes, 0, readBytes.Length);
+				Info = Encoding.Default.GetString (readBytes);
 			}
-			file1.Close ();
+			fileStream.Close ();
 
 			// Returns false only when the saved text holds all of the digits 1 to 5; any missing
 			// digit sends the player to Way1.

@@ -38,7 +38,7 @@ public class Ressurection : MonoBehaviour
     float timer = 2, timer3 = 2;
     bool onetime, onetime2;
     byte count;
-    float timer2, timer4,timer5,timer6=1,timer7=2,timer8;
+    float timer2, timer4,timer5,timer7=2,timer8;
     Vector2 before1,before2;
     /// <summary>
     /// Only a body with a Rigidbody2D shows the table prompt, so other colliders passing through
@@ -207,7 +207,7 @@ public class Ressurection : MonoBehaviour
         // after Start.
         for (int i = 0; i < ThingsBefore.Length; i++)
         {
-            Things[i].transform.position = Vector2.Lerp(ThingsBefore[i], FlyingThingsPoint.position, timer8);
+            Things[i].position = Vector2.Lerp(ThingsBefore[i], FlyingThingsPoint.position, timer8);
         }
         BigMagic.transform.position = Vector2.Lerp(before2, FlyingThingsPoint.position,timer8);
         BigMagic.transform.position = new Vector3(BigMagic.transform.position.x, BigMagic.transform.position.y, -1);
@@ -239,8 +239,8 @@ public class Ressurection : MonoBehaviour
                 // UsedThingsPosition needs at least as many entries as Things.
                 for(int i = 0; i < Things.Count; i++)
                 {
-                    Things[i].transform.position = UsedThingsPosition[i].position;
-                    Things[i].transform.rotation= UsedThingsPosition[i].rotation;
+                    Things[i].position = UsedThingsPosition[i].position;
+                    Things[i].rotation= UsedThingsPosition[i].rotation;
                 }
                 CastingTwy.SetActive(false);
                 // Happy sprite is spawned once; repeating would re-place it every frame.
@@ -272,7 +272,7 @@ public class Ressurection : MonoBehaviour
                 {
                     Mane5Sprite.gameObject.SetActive(false);
                     Think3.gameObject.SetActive(true);
-                    HappyTwy.gameObject.SetActive(false);
+                    HappyTwy.SetActive(false);
                     SpawnNewTwy(PanicTwy);
                 }
                 else if(count<OtherSprites.Length)
@@ -310,7 +310,7 @@ public class Ressurection : MonoBehaviour
         ThingsBefore = new Vector2[Things.Count];
         for (int i = 0; i < Things.Count; i++)
         {
-            ThingsBefore[i] = Things[i].transform.position;
+            ThingsBefore[i] = Things[i].position;
         }
     }
     void Update()

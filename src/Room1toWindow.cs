@@ -11,6 +11,6 @@ public class Room1toWindow : MonoBehaviour
     {
         NewRoom.SetActive (true);
 		LastRoom.SetActive (false);
-		Alex.transform.position = NeedToBe.transform.position;
+		Alex.position = NeedToBe.position;
     }
 }

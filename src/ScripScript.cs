@@ -32,7 +32,7 @@ public class ScripScript : MonoBehaviour
     }
     void Update()
     {
-        if (here && Anim.gameObject.GetComponent<AudioSource>().isPlaying)
+        if (here && Anim.GetComponent<AudioSource>().isPlaying)
         {
             if (timer > 0)
             {

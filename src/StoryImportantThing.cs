@@ -18,7 +18,7 @@ public class StoryImportantThing : MonologueClass
     public string[] text;
     public int[] clear;
     public bool noseted;
-    bool trying, mistake=true;
+    bool trying;
     string OldInfo=string.Empty;
     public bool starting;
     bool settingno;
@@ -53,10 +53,10 @@ public class StoryImportantThing : MonologueClass
         }
         // Skips the write when number is already one of the saved numbers, so a number is not
         // stored twice.
-        if (Array.IndexOf(OldInfo.Split(' '), number.ToString()) < 0)
+        if (Array.IndexOf(OldInfo.Split(' '), number) < 0)
         {
-            byte[] writingbytes1 = new byte[fileStream.Length]; writingbytes1 = System.Text.Encoding.UTF8.GetBytes(number + " ");
-            fileStream.Write(writingbytes1, 0, writingbytes1.Length);
+            byte[] writingBytes = System.Text.Encoding.UTF8.GetBytes(number + " ");
+            fileStream.Write(writingBytes, 0, writingBytes.Length);
         }
         fileStream.Close();
         MayGo.maygo = true;

@@ -54,7 +54,7 @@ public class TwilightAnimation : MonoBehaviour {
 
 				// The velocity uses the running value from the previous step, because shift is
 				// read only after this line.
-				transform.GetComponent<Rigidbody2D> ().velocity = new Vector2 (Input.GetAxis ("Horizontal") * MaxSpeed * running, GetComponent<Rigidbody2D> ().velocity.y);
+				GetComponent<Rigidbody2D> ().velocity = new Vector2 (Input.GetAxis ("Horizontal") * MaxSpeed * running, GetComponent<Rigidbody2D> ().velocity.y);
 
 				if (Input.GetKey (KeyCode.LeftShift)) {
 					running = 2;
@@ -91,7 +91,7 @@ public class TwilightAnimation : MonoBehaviour {
 			}
 			if (Input.GetAxis ("Vertical") != 0) {
 				
-				transform.GetComponent<Rigidbody2D> ().velocity = new Vector2 (GetComponent<Rigidbody2D> ().velocity.x, Input.GetAxis ("Vertical") * MaxSpeed); ;
+				GetComponent<Rigidbody2D> ().velocity = new Vector2 (GetComponent<Rigidbody2D> ().velocity.x, Input.GetAxis ("Vertical") * MaxSpeed);
 				if (Input.GetAxis ("Vertical") < 0) {
 					_walkforward = true;
 					_walk = true;
@@ -122,7 +122,7 @@ public class TwilightAnimation : MonoBehaviour {
 			}
 			// With no input on either axis, the body is put to sleep so it stops drifting.
 			if (Input.GetAxis ("Vertical") == 0 && Input.GetAxis ("Horizontal") == 0) {
-				transform.GetComponent<Rigidbody2D> ().Sleep ();
+				GetComponent<Rigidbody2D> ().Sleep ();
 			}
 
 
@@ -130,7 +130,7 @@ public class TwilightAnimation : MonoBehaviour {
 			_walk = false;
 			_walkback = false;
 			_walkforward = false;
-			transform.GetComponent<Rigidbody2D> ().Sleep ();
+			GetComponent<Rigidbody2D> ().Sleep ();
 		}
 
 

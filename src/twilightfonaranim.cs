@@ -36,7 +36,7 @@ public class twilightfonaranim : MonoBehaviour {
 			
 			if (room [i].activeSelf) {
 				// SR and Light are read at index i, so they must line up with room.
-				if (GetComponent<fonarscript> ().SR [i].flipX == false) {
+				if (FS.SR [i].flipX == false) {
 					// The z value of a rotation quaternion is positive for an upward tilt and
 					// negative for a downward one; flipping the sprite reverses which sign means
 					// up.
