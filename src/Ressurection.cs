@@ -35,11 +35,11 @@ public class Ressurection : MonoBehaviour
     public GameObject Luna,Luna_LookingDown;
     public Transform NeedToBe;
     bool trying;
-    float timer = 2, timer3 = 2;
-    bool onetime, onetime2;
+    float timer = 2, fadeOut = 2;
+    bool castingStarted, happySpawned;
     byte count;
-    float timer2, timer4,timer5,timer7=2,timer8;
-    Vector2 before1,before2;
+    float blackAlpha, lunaMove,whiteAlpha,whiteFade=2,flight;
+    Vector2 lunaStart,bigMagicStart;
     /// <summary>
     /// Only a body with a Rigidbody2D shows the table prompt, so other colliders passing through
     /// are ignored.
@@ -121,11 +121,11 @@ public class Ressurection : MonoBehaviour
         {
             // Fade steps are per frame, not per second, so the fade to black takes about 100
             // frames.
-            if (timer2 < 1)
+            if (blackAlpha < 1)
             {
-                timer2 += 0.01f;
+                blackAlpha += 0.01f;
                 blackscreen.gameObject.SetActive(true);
-                blackscreen.color = new Color(0, 0, 0, timer2);
+                blackscreen.color = new Color(0, 0, 0, blackAlpha);
             }
             else
             {
@@ -138,39 +138,39 @@ public class Ressurection : MonoBehaviour
                 {
                     Luna.SetActive(false);
                 }
-                Luna.transform.position =Vector2.Lerp(before1,NeedToBe.position,timer4);
-                if (timer4 < 1)
+                Luna.transform.position =Vector2.Lerp(lunaStart,NeedToBe.position,lunaMove);
+                if (lunaMove < 1)
                 {
                     // About 250 frames to glide from her start position to NeedToBe.
-                    timer4 += 0.004f;
+                    lunaMove += 0.004f;
                 }
                 else
                 {
                     Luna_LookingDown.transform.position = Luna.transform.position;
                     Luna_LookingDown.SetActive(true);
                 }
-                if (timer3 > 0)
+                if (fadeOut > 0)
                 {
-                    timer3 -= 0.004f;
-                    // 1/timer3-1 grows from 0 at timer3=2 to 1 at timer3=1, e.g. timer3=1.6 gives
-                    // alpha 0.25; outside that range the alpha is left untouched.
-                    if (1/timer3-1 < 1 && 1/ timer3 - 1 > 0)
+                    fadeOut -= 0.004f;
+                    // 1/fadeOut-1 grows from 0 at fadeOut=2 to 1 at fadeOut=1, e.g. fadeOut=1.6
+                    // gives alpha 0.25; outside that range the alpha is left untouched.
+                    if (1/fadeOut-1 < 1 && 1/ fadeOut - 1 > 0)
                     { 
                         blackscreen2.gameObject.SetActive(true);
-                        blackscreen2.color=new Color(0,0,0,1/timer3-1);
+                        blackscreen2.color=new Color(0,0,0,1/fadeOut-1);
                     }
-                    // Music fades only once timer3 drops below the song's set volume, so it never
+                    // Music fades only once fadeOut drops below the song's set volume, so it never
                     // jumps up; MusicVolume is disabled so it stops overriding the value.
-                    if (timer3 <= Song.GetComponent<MusicVolume>().volume)
+                    if (fadeOut <= Song.GetComponent<MusicVolume>().volume)
                     {
                         Song.GetComponent<MusicVolume>().enabled = false;
-                        Song.GetComponent<AudioSource>().volume = timer3;
+                        Song.GetComponent<AudioSource>().volume = fadeOut;
                     }
                 }
                 else
                 {
                     blackscreen2.color = new Color(0, 0, 0, 1);
-                    // Scene 8 is reached only after timer3 hits zero, roughly 500 frames after the
+                    // Scene 8 is reached only after fadeOut hits zero, roughly 500 frames after the
                     // fade began.
                     SceneManager.LoadScene(8);
                 }
@@ -181,11 +181,11 @@ public class Ressurection : MonoBehaviour
     {
         // The casting sprite and first thought are started once; everything below runs every
         // frame.
-        if (!onetime) 
+        if (!castingStarted) 
         { 
             SpawnNewTwy(CastingTwy);
             Think1.SetActive(true);
-            onetime = true;
+            castingStarted = true;
         }
         // Horn effect side follows the facing of the walking character, which stays hidden but
         // keeps its flip state.
@@ -199,17 +199,17 @@ public class Ressurection : MonoBehaviour
         }
         HornMagic.SetActive(true);
         BigMagic.SetActive(true);
-        if (timer8 < 1)
+        if (flight < 1)
         {
-            timer8 += 0.005f;
+            flight += 0.005f;
         }
         // ThingsBefore holds start positions captured in Start, so Things must not change size
         // after Start.
         for (int i = 0; i < ThingsBefore.Length; i++)
         {
-            Things[i].position = Vector2.Lerp(ThingsBefore[i], FlyingThingsPoint.position, timer8);
+            Things[i].position = Vector2.Lerp(ThingsBefore[i], FlyingThingsPoint.position, flight);
         }
-        BigMagic.transform.position = Vector2.Lerp(before2, FlyingThingsPoint.position,timer8);
+        BigMagic.transform.position = Vector2.Lerp(bigMagicStart, FlyingThingsPoint.position,flight);
         BigMagic.transform.position = new Vector3(BigMagic.transform.position.x, BigMagic.transform.position.y, -1);
         if (timer <= 1)
         {
@@ -223,16 +223,16 @@ public class Ressurection : MonoBehaviour
         }
         else
         {
-            // Fades in white over 20 frames while timer7 counts from 2 to 1 in 100 frames.
-            if (timer7 > 1)
+            // Fades in white over 20 frames while whiteFade counts from 2 to 1 in 100 frames.
+            if (whiteFade > 1)
             {
-                if (timer5 < 1)
+                if (whiteAlpha < 1)
                 {
-                    timer5 += 0.05f;
+                    whiteAlpha += 0.05f;
                 }
                 Whitescreen.gameObject.SetActive(true);
-                Whitescreen.color = new Color(1, 1, 1, timer5);
-                timer7 -= 0.01f;
+                Whitescreen.color = new Color(1, 1, 1, whiteAlpha);
+                whiteFade -= 0.01f;
             }
             else
             {
@@ -244,18 +244,18 @@ public class Ressurection : MonoBehaviour
                 }
                 CastingTwy.SetActive(false);
                 // Happy sprite is spawned once; repeating would re-place it every frame.
-                if (!onetime2)
+                if (!happySpawned)
                 {
                     SpawnNewTwy(HappyTwy);
-                    onetime2 = true;
+                    happySpawned = true;
                 }
                 HornMagic.SetActive(false);
                 BigMagic.SetActive(false);
                 Mane5.SetActive(true);
-                Whitescreen.color = new Color(1, 1, 1, timer7);
-                if (timer7 > 0)
+                Whitescreen.color = new Color(1, 1, 1, whiteFade);
+                if (whiteFade > 0)
                 {
-                    timer7 -= 0.1f;
+                    whiteFade -= 0.1f;
                 }
                 // The chain runs Think2, then Whyyy, then Think3, then replays Whyyy once per
                 // OtherSprites entry with a new sprite, and finally falls into the sad ending.
@@ -305,8 +305,8 @@ public class Ressurection : MonoBehaviour
     /// </summary>
     void Start()
     {
-        before1=Luna.transform.position;
-        before2 = BigMagic.transform.position;
+        lunaStart=Luna.transform.position;
+        bigMagicStart = BigMagic.transform.position;
         ThingsBefore = new Vector2[Things.Count];
         for (int i = 0; i < Things.Count; i++)
         {
