@@ -44,63 +44,52 @@ public class ChoseTheWay : MonoBehaviour
 	}
 	GameObject HornMagic;
 	void Update ()
-    {
+	{
 		// The horn effect follows the sprite's facing: a flipped sprite uses Magic1, otherwise
 		// Magic2.
 		if (Twilight.SR.flipX)
 			HornMagic = Magic1;
 		else
 			HornMagic = Magic2;
-		
+
 		if (Trigger.finished)
-        
-
-			
-        {
+		{
 			if (CheckThings)
-            {
+			{
 				Way1.gameObject.SetActive(true);
-
-				gameObject.SetActive (false);	
+				gameObject.SetActive (false);
 			}
-			else
-				if (Way2.finished)
-            
-        
-        {
-				
-			Vector2 pos = new Vector2(Twilight.transform.position.x,Twilight.transform.position.y+2);
-				
-			// Each item glides from two units above Twilight to its destination; at 0.01 per frame
-			// this takes 100 frames, while Testing jumps there in one frame.
-			Object [i].position = Vector2.Lerp (pos, Destination[i].position, timer);
+			else if (Way2.finished)
+			{
+				Vector2 pos = new Vector2(Twilight.transform.position.x,Twilight.transform.position.y+2);
 
-			if (timer<1f)
-            {
-     
-				// Twilight cannot move while an item is in flight, and is released once it lands.
-				Twilight.maygo = false;
+				// Each item glides from two units above Twilight to its destination; at 0.01 per frame
+				// this takes 100 frames, while Testing jumps there in one frame.
+				Object [i].position = Vector2.Lerp (pos, Destination[i].position, timer);
+
+				if (timer<1f)
+				{
+					// Twilight cannot move while an item is in flight, and is released once it lands.
+					Twilight.maygo = false;
 					if (Testing)
 						timer+=1;
 					else
 						timer += 0.01f;
 
-				Object [i].gameObject.SetActive (true);
-			
-				Magic.gameObject.SetActive(true);
-				HornMagic.SetActive (true);
-				Magic.position = Object [i].position;
+					Object [i].gameObject.SetActive (true);
 
-			}
-			else
-			{
-					
-				Twilight.maygo = true;
-				Magic.gameObject.SetActive(false);
-				HornMagic.SetActive (false);
-				// Each landed item is registered with _ressurection, then the next one starts with
-				// timer reset; after the last item _ressurection is enabled and this script stops.
-				_ressurection.Things.Add(Object[i]);
+					Magic.gameObject.SetActive(true);
+					HornMagic.SetActive (true);
+					Magic.position = Object [i].position;
+				}
+				else
+				{
+					Twilight.maygo = true;
+					Magic.gameObject.SetActive(false);
+					HornMagic.SetActive (false);
+					// Each landed item is registered with _ressurection, then the next one starts with
+					// timer reset; after the last item _ressurection is enabled and this script stops.
+					_ressurection.Things.Add(Object[i]);
 					if (i < Object.Length - 1) {
 						i++;
 						timer = 0;
@@ -108,12 +97,12 @@ public class ChoseTheWay : MonoBehaviour
 						_ressurection.gameObject.SetActive (true);
 						gameObject.SetActive (false);
 					}
+				}
+			}
+			else
+			{
+				Way2.gameObject.SetActive(true);
 			}
 		}
-		else
-		{
-			Way2.gameObject.SetActive(true);
-		}
-	}   
-    }
+	}
 }
